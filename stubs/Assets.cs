@@ -122,8 +122,7 @@ static class PlaceholderAssets {
 			Add<TorunametManagerScript>(root);
 			break;
 		}
-		// Any other path, such as the main menu, knockout mode and map mode screens, is a blank screen:
-		// their scripts are not in these files.
+		// Other paths (the main menu, knockout and map mode screens) are blank: no script of theirs is here.
 		return root;
 	}
 }

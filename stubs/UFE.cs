@@ -23,7 +23,7 @@ public class UFE {
 	public static GlobalInfo config = new GlobalInfo();
 	public static bool isFightRunning;
 
-	/// <summary>Raised when a fight ends, with the winning player, 1 or 2.</summary>
+	// The winning player, 1 or 2.
 	public static event Action<int> OnGameEnds;
 
 	public static void StartFight() {

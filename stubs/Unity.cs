@@ -138,7 +138,6 @@ namespace UnityEngine {
 		static double now;
 		static List<(double at, MonoBehaviour by, Action run)> timers = new List<(double, MonoBehaviour, Action)>();
 
-		// Awake for each behaviour of an object that has become active in the hierarchy.
 		internal static void Wake(GameObject go) {
 			if (!go.activeInHierarchy) return;
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
@@ -155,7 +154,6 @@ namespace UnityEngine {
 			if (routine.MoveNext()) After(by, (routine.Current as WaitForSeconds)?.seconds ?? 0, () => Step(by, routine));
 		}
 
-		/// <summary>Runs frames for the given simulated seconds, at least one frame.</summary>
 		public static void Run(float seconds) {
 			int frames = Math.Max(1, (int)Math.Ceiling(seconds / frameTime - 0.001));
 			for (int i = 0; i < frames; i++) Frame();
@@ -220,7 +218,7 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float k) { return new Vector3(a.x * k, a.y * k, a.z * k); }
 	}
 
-	/// <summary>A rotation kept as its Euler angles.</summary>
+	// Kept as its Euler angles.
 	public struct Quaternion {
 		public Vector3 eulerAngles;
 		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
@@ -278,7 +276,6 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	/// <summary>Saved values, kept in memory.</summary>
 	public static class PlayerPrefs {
 		static Dictionary<string, object> values = new Dictionary<string, object>();
 		static T Get<T>(string key, T defaultValue) { return values.TryGetValue(key, out object v) ? (T)v : defaultValue; }

@@ -100,7 +100,9 @@ public class JobTests {
 			Assert.Equal(enemy + 1, UFEBridgeScript.instance.enemyIndex);
 			Assert.NotNull(GameObject.Find("KnockoutModeScreen"));
 		} else {
+			UFEBridgeScript.instance.HeaderMenu.SetActive(false);
 			result.SendMessage("quitBtnClicked");
+			Assert.True(UFEBridgeScript.instance.HeaderMenu.activeSelf);
 			Assert.Equal(UFEBridgeScript.MenuState.MAIN_MENU, UFEBridgeScript.state);
 			Assert.True(result == null);
 		}
@@ -193,6 +195,7 @@ public class JobTests {
 		UFEBridgeScript.instance.enemyIndex = 3;
 		VersusMenuListener versus = OpenVersus();
 		Assert.Equal(enemy, UFEBridgeScript.instance.enemyIndex);
+		Assert.Equal("Player", versus.player1Name.text);
 		Assert.Equal("Fighter " + enemy, versus.player2Name.text);
 		Assert.Equal(enemyHealth / 5000f, versus.enemyHealth.value, 4);
 		Click(versus, "backButtonClicked");
@@ -254,8 +257,7 @@ public class JobTests {
 		Camera camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
 		Frames.Run(0.5f);
 		Assert.False(UFEBridgeScript.instance.HeaderMenu.activeSelf || player2.activeSelf);
-		Assert.True(WarmUpPlayersMenuListener.Share.Player1run);
-		Assert.True(camera.GetComponent<CutSceneCamera>().enabled);
+		Assert.True(WarmUpPlayersMenuListener.Share.Player1run && camera.GetComponent<CutSceneCamera>().enabled);
 		Assert.NotEqual(0, camera.transform.localRotation.eulerAngles.x);
 		Frames.Run(3);
 		Assert.False(WarmUpPlayersMenuListener.Share.Player1run);
@@ -273,5 +275,7 @@ public class JobTests {
 		Assert.False(camera.GetComponent<CutSceneCamera>().enabled);
 		Assert.Equal(20, camera.fieldOfView);
 		Assert.True(player1 == null && player2 == null && GameObject.Find("WarmUpPlayersMenu") == null);
+		OpenVersus();
+		Assert.Equal(0, camera.transform.localRotation.eulerAngles.x);
 	}
 }
