@@ -38,7 +38,7 @@ public class AlertDialogManager : MonoBehaviour {
 		Debug.Log("ok button taped on alertbox");
 		if(AlertDialogConfirmButtonClicked != null)
 			AlertDialogConfirmButtonClicked();
-		// The handler runs before the dialog is destroyed and stays subscribed afterwards.
+		AlertDialogConfirmButtonClicked = null;
 		Destroy(transform.root.gameObject);
 	}
 

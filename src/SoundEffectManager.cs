@@ -68,13 +68,8 @@ public class SoundEffectManager : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// When sound is off the beat is not stopped, so a beat started earlier keeps playing.
-	/// </summary>
 	public void stopHeartBeatSound(){
-		if (ControllerScript.isSoundOn()) {
-			heartBeatSound.Stop();
-		}
+		heartBeatSound.Stop();
 	}
 
 	public void playPlayerDeathSound(){

@@ -53,13 +53,17 @@ public class JobTests {
 		Assert.True(openWhenHandled);
 		Assert.True(alert == null);
 
-		// Close clears the handler, so OK on the next dialog runs none.
+		// OK and close each clear the handler, so OK on the next dialog runs none.
+		openWhenHandled = false;
+		alert = Open("SubMenus/AlertDialog");
+		alert.SendMessage("okButtonClicked");
+		Assert.False(openWhenHandled);
+		AlertDialogManager.AlertDialogConfirmButtonClicked += () => openWhenHandled = true;
 		AlertDialogManager.enableCloseButton = true;
 		alert = Open("SubMenus/AlertDialog");
 		Assert.True(alert.GetComponent<AlertDialogManager>().closeButton != null);
 		alert.SendMessage("closeButtonClicked");
 		Assert.True(alert == null);
-		openWhenHandled = false;
 		Open("SubMenus/AlertDialog").SendMessage("okButtonClicked");
 		Assert.False(openWhenHandled);
 	}
@@ -246,10 +250,12 @@ public class JobTests {
 	}
 
 	[Theory]
-	[InlineData(GameMode.VersusMode)]
-	[InlineData(GameMode.StoryMode)]
-	public void WarmUpRunsItsTimelineThenStartsTheFight(GameMode mode) {
+	[InlineData(GameMode.VersusMode, true)]
+	[InlineData(GameMode.StoryMode, true)]
+	[InlineData(GameMode.VersusMode, false)]
+	public void WarmUpRunsItsTimelineThenStartsTheFight(GameMode mode, bool withAds) {
 		UFE.gameMode = mode;
+		if (!withAds) UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("UI"));
 		VersusMenuListener versus = OpenVersus();
 		Click(versus, "nextMatchButtonClicked");
 		Assert.True(versus == null);
@@ -269,8 +275,8 @@ public class JobTests {
 		Frames.Run(21.8f);
 		Assert.NotNull(GameObject.Find("WarmUpPlayersMenu"));
 		string printed = Printed(() => Frames.Run(0.2f));
-		Assert.Contains("ads: state OnPlaying", printed);
-		Assert.Equal(mode != GameMode.StoryMode, UFE.isFightRunning);
+		Assert.Equal(withAds, printed.Contains("ads: state OnPlaying"));
+		Assert.Equal(mode != GameMode.StoryMode, printed.Contains("fight: "));
 		Assert.Equal(mode == GameMode.StoryMode, printed.Contains("story mode: opening screen"));
 		Assert.False(camera.GetComponent<CutSceneCamera>().enabled);
 		Assert.Equal(20, camera.fieldOfView);
