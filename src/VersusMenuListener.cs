@@ -48,7 +48,6 @@ public class VersusMenuListener : MonoBehaviour {
 			instructionText.text = "VERSUS MENU";
 		}
 		myInfo = UFE.config.player1Character;
-		UFE.config.player1Character = myInfo;
 		// Bars are scaled against caps of 5000 health and 2000 power, e.g. 2500 health shows a
 		// half-full bar.
 		ownhealth.value = myInfo.lifePoints/5000f;
@@ -87,7 +86,7 @@ public class VersusMenuListener : MonoBehaviour {
 	}
 
 	public void nextMatchButtonClicked(){
-		GameObject prefab = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+		Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
 		Destroy(transform.root.gameObject);
 	}
 
@@ -122,7 +121,7 @@ public class VersusMenuListener : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
 			ownhealth.value = myInfo.lifePoints/5000f;
 		}else {
-			GameObject alert = Instantiate(Resources.Load("SubMenus/CoinsAlertDialog")) as GameObject;
+			Instantiate(Resources.Load("SubMenus/CoinsAlertDialog"));
 			// The dialog is told the shortfall, e.g. 30 coins held means 20 more are needed.
 			CoinsAlertDialog.requiredCoins = 50 - GameConstants.getCoins();				
 		}
@@ -141,7 +140,7 @@ public class VersusMenuListener : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
 			ownGauge.value = myInfo.maxGaugePoints/2000f;
 		}else{
-			GameObject alert = Instantiate(Resources.Load("SubMenus/CoinsAlertDialog")) as GameObject;
+			Instantiate(Resources.Load("SubMenus/CoinsAlertDialog"));
 			CoinsAlertDialog.requiredCoins = 100 - GameConstants.getCoins();				
 		}
 	}
