@@ -49,24 +49,24 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 		// Short wait before placing the fighters.
 		yield return new WaitForSeconds(0.4f);
 		player1.transform.localScale = Vector3.one * 3;
-		player1.transform.localPosition = new Vector3(StartPoint.transform.position.x,StartPoint.transform.position.y,StartPoint.transform.position.z);
+		player1.transform.localPosition = StartPoint.transform.position;
 		player1.transform.localRotation = Quaternion.Euler(0,0,0);
 		
 		player2.transform.localScale = Vector3.one * 3;
 		// The enemy is parked off to the side and hidden until its own run-in.
 		player2.transform.localPosition = new Vector3(7,0,-7);
 		player2.transform.localRotation = Quaternion.Euler(0,0,0);
-        player2.gameObject.SetActive(false);
+        player2.SetActive(false);
 		player1Name.text = GameConstants.getTempPlayerName();
-		player1Name.gameObject.transform.parent.gameObject.SetActive(true);
-		player2Name.gameObject.transform.parent.gameObject.SetActive(false);
+		player1Name.transform.parent.gameObject.SetActive(true);
+		player2Name.transform.parent.gameObject.SetActive(false);
 
 		// The camera follows the head bone; renaming it keeps a later search from matching the
 		// same bone.
 		Transform head = SearchHierarchyForBone (player1.transform, "mixamorig:HeadTop_End");	
 		if (head != null) {
 			
-			mainCamera.GetComponent<CutSceneCamera>().target = head.transform;
+			mainCamera.GetComponent<CutSceneCamera>().target = head;
 			head.name = "used";
 		} else {
 			Debug.Log ("bone not found.  ");
@@ -100,16 +100,16 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 	}
 	private void WarmupPlayer2()
 	{
-		player2.gameObject.SetActive(true);
+		player2.SetActive(true);
 		// Only one fighter is shown at a time during the cutscene.
-		player1.gameObject.SetActive(false);
-		player1Name.gameObject.transform.parent.gameObject.SetActive(false);
-		player2Name.gameObject.transform.parent.gameObject.SetActive(true);
+		player1.SetActive(false);
+		player1Name.transform.parent.gameObject.SetActive(false);
+		player2Name.transform.parent.gameObject.SetActive(true);
 		player2Name.text = UFEBridgeScript.instance.enemyName;
 		player2.transform.localPosition = StartPoint.transform.position;
 		Transform head = SearchHierarchyForBone (player2.transform, "mixamorig:HeadTop_End");
 		if (head != null) {			
-			mainCamera.GetComponent<CutSceneCamera>().target = head.transform;
+			mainCamera.GetComponent<CutSceneCamera>().target = head;
 		}else{
 			Debug.Log(" bones not found. ");
 		}
@@ -155,7 +155,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 		GameObject UI = GameObject.FindGameObjectWithTag("UI");
 		if (UI != null) {
 			AdConstants.currentState = AdConstants.States.OnPlaying;
-			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
+			UI.GetComponent<AdController>().ChangeState();
 		}
 		// Story mode opens its own screen instead of the usual enemy selection and fight menu.
 		if(UFE.gameMode != GameMode.StoryMode)

@@ -67,7 +67,6 @@ namespace UnityEngine {
 			all.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
