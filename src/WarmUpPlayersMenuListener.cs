@@ -148,11 +148,11 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 	}
 	public void StartGame()
 	{
-		if (AdConstants.shouldBannerShowInMatch == 1 && GameObject.FindGameObjectWithTag("UI") != null) {
-			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
+		GameObject UI = GameObject.FindGameObjectWithTag("UI");
+		if (AdConstants.shouldBannerShowInMatch == 1 && UI != null) {
+			UI.GetComponent<AdController>().HideBannerAd();
 		}
 
-		GameObject UI = GameObject.FindGameObjectWithTag("UI");
 		if (UI != null) {
 			AdConstants.currentState = AdConstants.States.OnPlaying;
 			UI.GetComponent<AdController>().ChangeState();
